@@ -4,7 +4,7 @@ const { spawn } = require("node:child_process");
 const { chromium } = require("playwright-core");
 
 const url = "http://127.0.0.1:8080/Default.aspx";
-let site, browser, page, alerts = [];
+let site, browser, page, alerts = 0;
 
 before(async () => {
 	site = spawn("example/run", { stdio: "inherit", detached: true });
@@ -15,7 +15,11 @@ before(async () => {
 	}
 	browser = await chromium.launch({ executablePath: "/usr/bin/chromium", args: ["--no-sandbox", "--disable-gpu", "--disable-background-networking", "--disable-component-update", "--disable-sync", "--no-first-run"] });
 	page = await browser.newPage();
-	page.on("dialog", d => alerts.push(d.message()) && d.dismiss());
+	page.on("dialog", d =>
+	{
+		alerts++;
+		d.dismiss();
+	});
 });
 
 after(async () => {
@@ -25,7 +29,7 @@ after(async () => {
 
 const box = () => page.locator(".txt");
 
-// Leaves the client check out.
+// Posts without leaving the box, so ChkCZDate does not run.
 async function post(value, button)
 {
 	await box().evaluate((b, v) => b.value = v, value);
@@ -77,5 +81,5 @@ test("leaving the box warns of and empties text that is no date, then runs the p
 		assert.equal(await box().inputValue(), kept);
 		assert.equal(await page.textContent("#seen"), kept);
 	}
-	assert.equal(alerts.length, 3);
+	assert.equal(alerts, 3);
 });
