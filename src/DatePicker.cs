@@ -31,7 +31,7 @@ namespace CustomControls
 				this.EnsureChildControls();
 				if(this.Page != null && this.Page.Request.Form [txtID] != null)
 					
-					if (this.Page.Request.Form[txtID].ToString().Trim() != "")
+					if (this.Page.Request.Form[txtID].Trim() != "")
 						return false;
 				return true;			
 			}
@@ -60,7 +60,7 @@ namespace CustomControls
 				if (!_set)
 				{
 					try{		
-						_date = DateTime.Parse(this.Page.Request.Form[txtID].ToString());
+						_date = DateTime.Parse(this.Page.Request.Form[txtID]);
 					}catch(System.Exception ){
 						_date = DateTime.MinValue;}
 				}
@@ -81,7 +81,7 @@ namespace CustomControls
 					try{		
 						// Returns "" when nothing is posted, the date was set in code, or the text
 						// does not parse; e.g. "3/5/2024" under en-US gives "2024-03-05".
-						return DateTime.Parse(this.Page.Request.Form[txtID].ToString()).ToString("yyyy-MM-dd");
+						return DateTime.Parse(this.Page.Request.Form[txtID]).ToString("yyyy-MM-dd");
 					}catch(System.Exception ){
 						return "";
 					}
